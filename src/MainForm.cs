@@ -820,8 +820,9 @@ namespace Podcast_Wrapper
                     {
                         string nums = "";
                         srch_flg = true;
-                        // This sets disp_flg again, so whenever the title needs a reading, the
-                        // title's result alone decides whether the dialog opens.
+                        // The title needs the dialog unless a row makes it kana; then the
+                        // album's result decides.
+                        bool album_disp = disp_flg;
                         disp_flg = true;
                         //
                         title_sort = title;
@@ -898,7 +899,7 @@ namespace Podcast_Wrapper
                                     title_sort.Replace(strArray1[intRow], strArray2[intRow]),
                                     Microsoft.VisualBasic.VbStrConv.Hiragana, 0);
                                 if (!JchrCheck(title_sort)) {
-                                    disp_flg = false;
+                                    disp_flg = album_disp;
                                     break;
                                 }
                             }
@@ -1006,10 +1007,8 @@ namespace Podcast_Wrapper
                             && ext != ".png" && ext != ".gif")
                             return false;
                         string tit = System.IO.Path.GetFileNameWithoutExtension(xpt);
-                        // Stripping the extension a second time cuts at a last dot. For example,
-                        // "Ep.12 news" is compared as "Ep".
-                        if (Regex.IsMatch(Path.GetFileNameWithoutExtension(idTextBox.Text), "^" + tit)
-                            || Regex.IsMatch(Path.GetFileNameWithoutExtension(idTextBox.Text), tit + "$")) {
+                        if (Regex.IsMatch(idTextBox.Text, "^" + tit)
+                            || Regex.IsMatch(idTextBox.Text, tit + "$")) {
                             pctFile = xpt;
                             pctxst = true;
                             // The first match wins, because returning true ends Find.
@@ -1030,8 +1029,8 @@ namespace Podcast_Wrapper
                             && ext != ".png" && ext != ".gif")
                             return false;
                         string tit = System.IO.Path.GetFileNameWithoutExtension(xpt);
-                        if (Regex.IsMatch(Path.GetFileNameWithoutExtension(fileTextBox.Text), "^" + tit)
-                            || Regex.IsMatch(Path.GetFileNameWithoutExtension(fileTextBox.Text), tit + "$")) {
+                        if (Regex.IsMatch(fileTextBox.Text, "^" + tit)
+                            || Regex.IsMatch(fileTextBox.Text, tit + "$")) {
                             pctFile = xpt;
                             pctxst = true;
                             pictureBox.Image = System.Drawing.Image.FromFile(pctFile);
