@@ -575,6 +575,7 @@ namespace Podcast_Wrapper
                 // name), so "Podcasts" and "MyPodcastsOld" both pass.
                 MessageBox.Show("ポッドキャストフォルダーを設定してください。", Title,
                                 MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                scan_enable = true;
                 return;
             }
             //
@@ -655,11 +656,11 @@ namespace Podcast_Wrapper
                 }
                 // Scans on from the episode just written. The loop repeats while the next episode
                 // matched the same image file, so a run of episodes from one show is filled
-                // without further clicks.
+                // without further clicks. It stops at an episode that matches no image.
                 scan_operation(mp3File);
                 Cursor.Current = Cursors.Default;
                 //
-                if (end_flg) return;
+                if (end_flg || lost_flg) return;
             } while (PCTpath == pctFile);
             //
             //-------------------------------------
@@ -686,7 +687,8 @@ namespace Podcast_Wrapper
             paste_enable = false;
             lost_flg = false;
             //
-            string PCTpath = pctFile;
+            // After a failed match no image is on show, and the scan stops at the next match.
+            string PCTpath = pictureBox.Image != null ? pctFile : null;
             //
             do {
                 // Like paste, this keeps skipping while each next episode matches the same image,
@@ -794,11 +796,11 @@ namespace Podcast_Wrapper
                         album_sort = album_sort.Replace("≪", "<").Replace("≫", ">");
                         //
                         for (int intRow = 0; intRow < dataGridView.RowCount - 1; intRow++) {
-                            // The target text is tested as a regular expression against the
-                            // unmapped name, but replaced as literal text in the mapped copy.
-                            // String.Replace throws on an empty target cell. Rows are applied in
-                            // grid order, and each one works on the result of the ones before it.
-                            if (System.Text.RegularExpressions.Regex.IsMatch(album, strArray1[intRow])) {
+                            // The target text is looked for as literal text in the unmapped name,
+                            // and replaced as literal text in the mapped copy. An empty target
+                            // cell is passed over. Rows are applied in grid order, and each one
+                            // works on the result of the ones before it.
+                            if (strArray1[intRow] != "" && System.Text.RegularExpressions.Regex.IsMatch(album, System.Text.RegularExpressions.Regex.Escape(strArray1[intRow]))) {
                                 // After each replacement the whole string is turned to hiragana,
                                 // so katakana already in it changes too.
                                 album_sort = Microsoft.VisualBasic.Strings.StrConv(
@@ -894,7 +896,7 @@ namespace Podcast_Wrapper
                         for (int intRow = 0; intRow < dataGridView.RowCount - 1; intRow++) {
                             // Matched against the raw file name, just as the album rows are
                             // matched against the raw album name.
-                            if (System.Text.RegularExpressions.Regex.IsMatch(title, strArray1[intRow])) {
+                            if (strArray1[intRow] != "" && System.Text.RegularExpressions.Regex.IsMatch(title, System.Text.RegularExpressions.Regex.Escape(strArray1[intRow]))) {
                                 title_sort = Microsoft.VisualBasic.Strings.StrConv(
                                     title_sort.Replace(strArray1[intRow], strArray2[intRow]),
                                     Microsoft.VisualBasic.VbStrConv.Hiragana, 0);
@@ -999,14 +1001,14 @@ namespace Podcast_Wrapper
                     bool pctxst = false;
                     // Only the top level of the picture folder is searched. There are three passes
                     // in priority order: podcast ID, episode name, album name. An image matches
-                    // when the text starts or ends with the image's base name, and that name is
-                    // used as a regular expression, not literal text.
+                    // when the text starts or ends with the image's base name, taken as literal
+                    // text.
                     strFiles.Find((xpt) => {
                         string ext = System.IO.Path.GetExtension(xpt).ToLower();
                         if (ext != ".jpg" && ext != ".jpe" && ext != ".jpeg" && ext != ".jfif"
                             && ext != ".png" && ext != ".gif")
                             return false;
-                        string tit = System.IO.Path.GetFileNameWithoutExtension(xpt);
+                        string tit = Regex.Escape(System.IO.Path.GetFileNameWithoutExtension(xpt));
                         if (Regex.IsMatch(idTextBox.Text, "^" + tit)
                             || Regex.IsMatch(idTextBox.Text, tit + "$")) {
                             pctFile = xpt;
@@ -1028,7 +1030,7 @@ namespace Podcast_Wrapper
                         if (ext != ".jpg" && ext != ".jpe" && ext != ".jpeg" && ext != ".jfif"
                             && ext != ".png" && ext != ".gif")
                             return false;
-                        string tit = System.IO.Path.GetFileNameWithoutExtension(xpt);
+                        string tit = Regex.Escape(System.IO.Path.GetFileNameWithoutExtension(xpt));
                         if (Regex.IsMatch(fileTextBox.Text, "^" + tit)
                             || Regex.IsMatch(fileTextBox.Text, tit + "$")) {
                             pctFile = xpt;
@@ -1047,7 +1049,7 @@ namespace Podcast_Wrapper
                         if (ext != ".jpg" && ext != ".jpe" && ext != ".jpeg" && ext != ".jfif"
                             && ext != ".png" && ext != ".gif")
                             return false;
-                        string tit = System.IO.Path.GetFileNameWithoutExtension(xpt);
+                        string tit = Regex.Escape(System.IO.Path.GetFileNameWithoutExtension(xpt));
                         if (Regex.IsMatch(titlTextBox.Text, "^" + tit)
                             || Regex.IsMatch(titlTextBox.Text, tit + "$")) {
                             pctFile = xpt;

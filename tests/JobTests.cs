@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
 using System.Windows.Forms;
@@ -64,6 +65,15 @@ namespace Podcast_Wrapper.Tests
                     Assert.Empty(host.Messages);
                 }
             }
+            // An image's name is taken as it is, plus signs too.
+            using (TestFolders folders = new TestFolders()) {
+                folders.Mp3("ep.mp3", "C++ Radio");
+                string image = folders.Image("C++ Radio.png");
+                using (FormHost host = new FormHost(folders)) {
+                    host.Click("scan_button");
+                    Assert.Equal(image, host.Field<string>("pctFile"));
+                }
+            }
         }
 
         [Fact]
@@ -76,6 +86,20 @@ namespace Podcast_Wrapper.Tests
                     host.Click("scan_button");
                     Assert.Equal(new[] { "ポッドキャストフォルダーを設定してください。" }, host.Messages);
                     Assert.Equal("", host.Text("fileTextBox"));
+                }
+            }
+            // A folder that is missing at one click is scanned at the next once it is back.
+            using (TestFolders folders = new TestFolders()) {
+                folders.Mp3("ep.mp3", "Show");
+                folders.Image("Show.png");
+                using (FormHost host = new FormHost(folders)) {
+                    string away = Path.Combine(folders.Root, "away");
+                    Directory.Move(folders.Podcasts, away);
+                    host.Click("scan_button");
+                    Directory.Move(away, folders.Podcasts);
+                    host.Click("scan_button");
+                    Assert.Equal(new[] { "ポッドキャストフォルダーを設定してください。" }, host.Messages);
+                    Assert.Equal("ep", host.Text("fileTextBox"));
                 }
             }
         }
@@ -101,6 +125,22 @@ namespace Podcast_Wrapper.Tests
                         Assert.Equal(16, image.Width);
                 }
             }
+            // The run stops at an episode that matches no image.
+            using (TestFolders folders = new TestFolders()) {
+                string first = folders.Mp3("b1.mp3", "Talk Show");
+                folders.Image("Talk Show.png");
+                using (FormHost host = new FormHost(folders)) {
+                    host.Click("scan_button");
+                    string after = folders.Mp3("b3.mp3", "Talk Show");
+                    // The order the file system may give: the unmatched episode, then one more of the show.
+                    host.Field<List<string>>("mp3Files").AddRange(new[] { folders.Mp3("c2.mp3", "Other"), after });
+                    host.Click("paste_button");
+                    Assert.Equal(new[] { NoImage }, host.Messages);
+                    Assert.Equal("c2", host.Text("fileTextBox"));
+                    Assert.Empty(TestFolders.Tag(after).Pictures);
+                }
+                Assert.Single(TestFolders.Tag(first).Pictures);
+            }
         }
 
         [Fact]
@@ -117,6 +157,19 @@ namespace Podcast_Wrapper.Tests
                 foreach (string episode in episodes)
                     Assert.Empty(TestFolders.Tag(episode).Pictures);
             }
+            // Skip at an episode that matches no image stops at the next match, even of the same image.
+            using (TestFolders folders = new TestFolders()) {
+                folders.Mp3("b1.mp3", "Talk Show");
+                folders.Image("Talk Show.png");
+                using (FormHost host = new FormHost(folders)) {
+                    host.Click("scan_button");
+                    host.Field<List<string>>("mp3Files").AddRange(new[] { folders.Mp3("c2.mp3", "Other"), folders.Mp3("b3.mp3", "Talk Show") });
+                    host.Click("skip_button");
+                    host.Click("skip_button");
+                    Assert.Equal(new[] { NoImage }, host.Messages);
+                    Assert.Equal("b3", host.Text("fileTextBox"));
+                }
+            }
         }
 
         [Fact]
@@ -125,7 +178,7 @@ namespace Podcast_Wrapper.Tests
             using (TestFolders folders = new TestFolders()) {
                 string listed = folders.Mp3("news 01.mp3", "報道ラジオ", picture: true);
                 string unlisted = folders.Mp3("news 02.mp3", "特番ラジオ", picture: true);
-                using (FormHost host = new FormHost(folders, true, "報道", "ほうどう")) {
+                using (FormHost host = new FormHost(folders, true, "", "から", "(", "かっこ", "報道", "ほうどう")) {
                     Point at = Point.Empty;
                     string reading = null;
                     host.AnswerSubForm = sub => {
