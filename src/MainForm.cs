@@ -800,7 +800,7 @@ namespace Podcast_Wrapper
                             // and replaced as literal text in the mapped copy. An empty target
                             // cell is passed over. Rows are applied in grid order, and each one
                             // works on the result of the ones before it.
-                            if (strArray1[intRow] != "" && System.Text.RegularExpressions.Regex.IsMatch(album, System.Text.RegularExpressions.Regex.Escape(strArray1[intRow]))) {
+                            if (strArray1[intRow] != "" && album.Contains(strArray1[intRow])) {
                                 // After each replacement the whole string is turned to hiragana,
                                 // so katakana already in it changes too.
                                 album_sort = Microsoft.VisualBasic.Strings.StrConv(
@@ -896,7 +896,7 @@ namespace Podcast_Wrapper
                         for (int intRow = 0; intRow < dataGridView.RowCount - 1; intRow++) {
                             // Matched against the raw file name, just as the album rows are
                             // matched against the raw album name.
-                            if (strArray1[intRow] != "" && System.Text.RegularExpressions.Regex.IsMatch(title, System.Text.RegularExpressions.Regex.Escape(strArray1[intRow]))) {
+                            if (strArray1[intRow] != "" && title.Contains(strArray1[intRow])) {
                                 title_sort = Microsoft.VisualBasic.Strings.StrConv(
                                     title_sort.Replace(strArray1[intRow], strArray2[intRow]),
                                     Microsoft.VisualBasic.VbStrConv.Hiragana, 0);
