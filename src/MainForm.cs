@@ -441,11 +441,8 @@ namespace Podcast_Wrapper
             //
             checkBox1.Checked = Properties.Settings.Default.RubyEnable;
             //
-            StringCollection strs1 = new StringCollection();
-            StringCollection strs2 = new StringCollection();
-            //
-            strs1 = Properties.Settings.Default.Columns1;
-            strs2 = Properties.Settings.Default.Columns2;
+            StringCollection strs1 = Properties.Settings.Default.Columns1;
+            StringCollection strs2 = Properties.Settings.Default.Columns2;
             //
             if (strs1 != null && strs2 != null) {
                 // The two collections are read as parallel lists, row by row.
@@ -956,7 +953,7 @@ namespace Podcast_Wrapper
                 //
                 #region subject treatment
                 //
-                if (!disp_flg && myTags.HasPicture && srch_flg != false && checkBox1.Checked) {
+                if (!disp_flg && myTags.HasPicture && srch_flg && checkBox1.Checked) {
                     //
                     // Topic display treatment
                     //
@@ -1146,7 +1143,7 @@ namespace Podcast_Wrapper
             for (int i = 0; i < inString.Length; i++) {
                 // Returns true for the first character below decimal 20, or above 0x7F and outside
                 // half-width katakana 0xFF61 to 0xFF9F. An empty string gives false.
-                int iCode = (int)inString[i]; //文字コード
+                int iCode = inString[i]; //文字コード
                 //ほとんどの文字列はこれで大丈夫の筈だけど。
                 if (iCode < 20 || 0x7f < iCode) { //コントロールⅠ除く半角文字
                     if (iCode < 0xff61 || 0xff9f < iCode) { //半角カタカナ除く
